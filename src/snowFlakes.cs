@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class snowFlakes : MonoBehaviour {
+	ParticleSystem particles;
+ 
+	// Use this for initialization
+	void Start () {
+    
+		particles = GetComponent<ParticleSystem>();
+
+	}
+ 
+	// Update is called once per frame
+	void FixedUpdate () {
+
+		// Inside FixedUpdate, Time.deltaTime is the fixed step, so flakes advance once per physics
+		// tick.
+		particles.Simulate (Time.deltaTime,true,false);
+
+	}
+}
