@@ -14,9 +14,12 @@ public class TruckHurdlesHandler : MonoBehaviour {
 		float ran = Random.Range (0, 10);
 
 		transform.parent = null;
-		// Invokes a method this class does not define.
 		Invoke ("ShootHurdles", 0f);
 		Destroy (gameObject, 10f);
+	}
+	void ShootHurdles ()
+	{
+		rb.AddForce (new Vector3 (0f, 0f, Force), ForceMode.Impulse);	//push the hurdle toward the player
 	}
 	 void OnCollisionEnter (Collision col)
 	{
