@@ -264,7 +264,7 @@ public static class Scenes
 			At (Make (i.ToString (), markers), -24f + (i % 2 == 0 ? -0.5f : 0.5f), 2f, -30f - i / 2 * 2f);
 		seats.TruckHurdlesPositions = new[] { At (Make ("HurdlePositionL", truck), -25f, 0.5f, -28f), At (Make ("HurdlePositionR", truck), -23f, 0.5f, -28f) };
 		Make ("TruckBody", truck);
-		GameObject truckHurdle = Prefab ("TruckHurdle");
+		GameObject truckHurdle = Prefab ("TruckHurdle", "TruckHurdles");
 		truckHurdle.AddComponent<TruckHurdlesHandler> ().rb = truckHurdle.AddComponent<Rigidbody> ();
 		Box (truckHurdle, 1f, 1f, 1f, false);
 		seats.TruckHurdles = new[] { truckHurdle };
@@ -275,12 +275,12 @@ public static class Scenes
 		chaser.PlayerCar = player;
 		ZombiePositionInfo info = zombie.AddComponent<ZombiePositionInfo> ();
 		info.ZombieTruck = truck;
-		info.BloodSplash = Prefab ("BloodSplash");
-		info.DeathBloodSplash = Prefab ("DeathBloodSplash");
-		info.Big_Blood_Splash = Prefab ("BigBloodSplash");
+		info.BloodSplash = Prefab ("BloodSplash", "Blood");
+		info.DeathBloodSplash = Prefab ("DeathBloodSplash", "Blood");
+		info.Big_Blood_Splash = Prefab ("BigBloodSplash", "Blood");
 		info.Blast_Effect = Prefab ("BlastEffect");
 		info.DeadZombieParts = Prefab ("DeadZombieParts");
-		info.Coins = Prefab ("Coin");
+		info.Coins = Prefab ("Coin", "Coin");
 		info.Zombiehealth = 30;
 		info.Zombie_Kill_Points = 50;
 		zombie.AddComponent<Animation> ();
