@@ -226,6 +226,7 @@ public static class Scenes
 		ShootEnemy shooter = scene.Shooter = player.AddComponent<ShootEnemy> ();
 		Selection_Objects_Handler loadout = scene.Loadout = player.AddComponent<Selection_Objects_Handler> ();
 		loadout.Player_Guns = Children (player, "Gun0", "Gun1", "Gun2", "Gun3");
+		Hidden (new[] { loadout.Player_Guns [1], loadout.Player_Guns [2], loadout.Player_Guns [3] });
 		loadout.Player_Cars = Children (player, "Car0", "Car1", "Car2");
 		loadout.Player_Camera = camera.GetComponent<Camera> ();
 		loadout.Bottle_Camera = bottleCamera.GetComponent<Camera> ();

@@ -72,6 +72,11 @@ public abstract class SceneTest : IDisposable
 
 	protected static int[] Active (GameObject[] objects)
 	{
-		return Enumerable.Range (0, objects.Length).Where (i => objects [i].activeSelf).ToArray ();
+		return Active (objects.Select (o => o.activeSelf).ToArray ());
+	}
+
+	protected static int[] Active (bool[] flags)
+	{
+		return Enumerable.Range (0, flags.Length).Where (i => flags [i]).ToArray ();
 	}
 }
