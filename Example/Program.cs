@@ -6,7 +6,8 @@ using UnityEngine.UI;
 /// <summary>
 /// Does the host's part: loads the menu, then reads commands from standard input. A button's name calls what
 /// that button's OnClick would call in the open scene, and one frame runs; "wait S" runs S seconds of frames;
-/// "key R" releases R for a frame. After each command it prints one line of what the scene shows.
+/// "key R" releases R for a frame. A scene that opens runs its first frame. After each command it prints one
+/// line of what the scene shows.
 /// </summary>
 public static class Program
 {
@@ -22,6 +23,7 @@ public static class Program
 			string command = line.Trim ();
 			if (command.Length == 0)
 				continue;
+			object shown = (object)Scenes.Menu ?? Scenes.Road;
 			if (command.StartsWith ("wait ")) {
 				Host.Run (float.Parse (command.Substring (5), CultureInfo.InvariantCulture));
 			} else if (command == "key R") {
@@ -33,6 +35,8 @@ public static class Program
 			} else {
 				Host.Frame (FrameSeconds);
 			}
+			if (shown != ((object)Scenes.Menu ?? Scenes.Road))
+				Host.Frame (FrameSeconds);
 			Console.WriteLine (Describe ());
 		}
 	}
