@@ -99,7 +99,7 @@ namespace UnityEngine
 			return AngleAxis (y, Vector3.up) * AngleAxis (x, Vector3.right) * AngleAxis (z, Vector3.forward);
 		}
 
-		public static Quaternion Euler (Vector3 euler) { return Euler (euler.x, euler.y, euler.z); }
+		internal static Quaternion Euler (Vector3 euler) { return Euler (euler.x, euler.y, euler.z); }
 
 		public static Quaternion operator * (Quaternion a, Quaternion b)
 		{

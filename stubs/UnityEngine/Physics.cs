@@ -13,14 +13,10 @@ namespace UnityEngine
 	[Flags]
 	public enum RigidbodyConstraints
 	{
-		None = 0,
-		FreezePositionX = 2,
 		FreezePositionY = 4,
 		FreezePositionZ = 8,
 		FreezeRotationX = 16,
-		FreezeRotationY = 32,
-		FreezeRotationZ = 64,
-		FreezeRotation = 112
+		FreezeRotationZ = 64
 	}
 
 	/// <summary>A body of mass 1 that each physics step moves by its velocity.</summary>
@@ -31,12 +27,8 @@ namespace UnityEngine
 		public bool useGravity;
 		public float drag;
 		public RigidbodyConstraints constraints;
+		public bool freezeRotation;
 		Vector3 force;
-
-		public bool freezeRotation {
-			get { return (constraints & RigidbodyConstraints.FreezeRotation) == RigidbodyConstraints.FreezeRotation; }
-			set { constraints = value ? constraints | RigidbodyConstraints.FreezeRotation : constraints & ~RigidbodyConstraints.FreezeRotation; }
-		}
 
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
