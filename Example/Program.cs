@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Does the host's part: loads the menu, then reads commands from standard input. A button's name calls what
