@@ -34,7 +34,7 @@ public class RoadScene
 
 /// <summary>
 /// The host's part: builds each scene's objects from the real scripts, wired as the scene's inspector would
-/// wire them, with blank placeholders for art.
+/// wire them, with blank placeholders for art. A menu button is an object of the button's name under what shows it.
 /// </summary>
 public static class Scenes
 {
@@ -136,7 +136,8 @@ public static class Scenes
 		menu.ref_Audio_Source = canvas.AddComponent<AudioSource> ();
 		menu.ref_Btn_Sound = new AudioClip { name = "ButtonClick" };
 		menu.WindowLength = Children (canvas, "MainWindow", "MissionWindow", "VehicleWindow", "WeaponWindow", "PerkWindow", "StartWindow");
-		menu.BackButton = Make ("BackButton", canvas);
+		menu.BackButton = Make ("Back", canvas);
+		Children (menu.WindowLength [0], "Play", "More", "Rate", "btnHelp");
 		menu.Total_Coins = Label ("Coins", canvas);
 		menu.Mission1Value = 500;
 		menu.Mission2Value = 1000;
@@ -145,6 +146,7 @@ public static class Scenes
 		scene.Missions = missions.AddComponent<Mission_Handler> ();
 		scene.Missions.Mission_Locks = Children (missions, "Mission1Lock", "Mission2Lock", "Mission3Lock");
 		scene.Missions.Total_Coins = Label ("Coins", missions);
+		Children (missions, "Mission0", "Mission1", "Mission2");
 
 		GameObject cars = menu.WindowLength [2];
 		Vehicle_Selection_Controller carShop = scene.CarShop = cars.AddComponent<Vehicle_Selection_Controller> ();
@@ -153,7 +155,9 @@ public static class Scenes
 		carShop.total_Cars = Children (showroom, "Car0", "Car1", "Car2");
 		carShop.Buy_Pannel = Make ("BuyPanel", cars);
 		carShop.Price_Text = Label ("Price", carShop.Buy_Pannel);
-		carShop.Select_btn = Make ("SelectButton", cars);
+		Make ("buy", carShop.Buy_Pannel);
+		carShop.Select_btn = Make ("VehicleSelected", cars);
+		Children (cars, "left", "right");
 		carShop.Total_Coins = Label ("Coins", cars);
 		carShop.car1_value = 1000;
 		carShop.car2_value = 2000;
@@ -163,7 +167,9 @@ public static class Scenes
 		weaponShop.total_Weapons = Children (weapons, "Weapon0", "Weapon1", "Weapon2", "Weapon3");
 		weaponShop.Buy_Pannel = Make ("BuyPanel", weapons);
 		weaponShop.Price_Text = Label ("Price", weaponShop.Buy_Pannel);
-		weaponShop.Select_btn = Make ("SelectButton", weapons);
+		Make ("buy", weaponShop.Buy_Pannel);
+		weaponShop.Select_btn = Make ("WeaponSelected", weapons);
+		Children (weapons, "left", "right");
 		weaponShop.Total_Coins = Label ("Coins", weapons);
 		weaponShop.Weapon1_value = 500;
 		weaponShop.Weapon2_value = 1000;
@@ -173,8 +179,10 @@ public static class Scenes
 		GameObject perks = menu.WindowLength [4];
 		scene.Perks = perks.AddComponent<Perks_Handler> ();
 		scene.Perks.Perks_Locks = Children (perks, "BoostLock", "EMPLock", "DestructionLock", "GodModeLock");
+		Children (perks, "Boost", "EMP", "Destruction", "godMode");
 
-		scene.LevelButtons = Make ("StartButton", menu.WindowLength [5]).AddComponent<buttons> ();
+		scene.LevelButtons = Make ("Start", menu.WindowLength [5]).AddComponent<buttons> ();
+		Make ("Exit", menu.WindowLength [5]);
 
 		Help help = scene.Help = canvas.AddComponent<Help> ();
 		help.helpWindow = Make ("HelpWindow", canvas);
@@ -183,6 +191,7 @@ public static class Scenes
 		help.help2 = pages [1];
 		help.help3 = pages [2];
 		help.help4 = pages [3];
+		Children (help.helpWindow, "btnNext", "btnBack", "btnOk");
 		Hidden (new[] { pages [1], pages [2], pages [3], help.helpWindow });
 		Hidden (new[] { menu.WindowLength [1], menu.WindowLength [2], menu.WindowLength [3], menu.WindowLength [4], menu.WindowLength [5] });
 		Activate ();
@@ -218,7 +227,7 @@ public static class Scenes
 
 		playerCarControl control = scene.Control = player.AddComponent<playerCarControl> ();
 		control.carSpeed = 8f;
-		control.turnSpeed = 2.5f;
+		control.turnSpeed = 3f;				// 24 a second: a drum spawned 320 ahead is reached before its 15 s are up
 		control.tilt = 1f;
 		control.steerAngle = 5f;
 		control.limits = new[] { -32f, -15f };
@@ -325,10 +334,11 @@ public static class Scenes
 		return scene;
 	}
 
+	/// <summary>Spawned at y 3, so the box reaches down to the road; 4 deep, a car passes through it in a third of a second.</summary>
 	static GameObject Hurdle (string name)
 	{
 		GameObject hurdle = Prefab (name, "Hurdles");
-		Box (hurdle, 1f, 2f, 1f, false);
+		Box (hurdle, 1f, 8f, 4f, false);
 		return hurdle;
 	}
 }

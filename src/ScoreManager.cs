@@ -88,6 +88,11 @@ public class ScoreManager : MonoBehaviour {
 			PlayerPrefs.SetInt ("distance", ref_Distance);			       					// set Distance travelled saved into PlayerPrefs
 		}
 
+		if (Player_Health_Controller.isGameOver && !iscoinadded) {							//at game over the coins earned join the saved total, once
+			PlayerPrefs.SetInt ("totalcoins", PlayerPrefs.GetInt ("totalcoins", 0) + ref_Coins);
+			iscoinadded = true ;
+		}
+
 		
 
 	}

@@ -205,6 +205,20 @@ public class MenuTests : SceneTest
 	}
 
 	[Fact]
+	public void AButtonThatIsNotOnScreenIsRefusedAndTheChainStaysPut ()
+	{
+		MenuScene scene = OpenMenu ();
+		foreach (string button in new[] { "Play", "Mission0", "VehicleSelected", "WeaponSelected", "Boost" }) {
+			Assert.Null (Program.Press (button));
+			Host.Frame (Frame);
+		}
+		Assert.Equal ("not on screen: WeaponSelected", Program.Press ("WeaponSelected"));
+		Host.Frame (Frame);
+		Assert.Equal (new[] { 5 }, Active (scene.Menu.WindowLength));
+		Assert.Equal (5, Logged ("Sound: ButtonClick"));
+	}
+
+	[Fact]
 	public void LevelButtonsLoadTheScenesInTurnAndQuit ()
 	{
 		MenuScene scene = OpenMenu ();

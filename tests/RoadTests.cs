@@ -122,6 +122,24 @@ public class RoadTests : SceneTest
 	}
 
 	[Fact]
+	public void AGamesCoinsJoinTheSavedTotalOnceAtGameOver ()
+	{
+		PlayerPrefs.SetInt ("totalcoins", 100);
+		RoadScene scene = OpenRoad ();
+		ScoreManager.Temp_Points = 50;
+		HurdleOnTheCar (scene);
+		Host.Run (3f);
+		Assert.Equal (100, PlayerPrefs.GetInt ("totalcoins"));
+		Host.Run (0.1f);
+		Assert.True (Player_Health_Controller.isGameOver);
+		Assert.Equal (110, PlayerPrefs.GetInt ("totalcoins"));
+		ScoreManager.Temp_Points = 50;
+		Host.Run (1f);
+		Assert.Equal ("20", scene.Score.ref_Coins_text.text);
+		Assert.Equal (110, PlayerPrefs.GetInt ("totalcoins"));
+	}
+
+	[Fact]
 	public void GameOverCrashesTheCarAndStopsTyresThenDrums ()
 	{
 		RoadScene scene = OpenRoad ();

@@ -11,16 +11,16 @@ public class SceneBehaviourTests : SceneTest
 		Rigidbody car = scene.Player.GetComponent<Rigidbody> ();
 		float z = car.position.z;
 		Host.Run (1f);
-		Assert.Equal (20f, car.position.z - z, 1);
+		Assert.Equal (24f, car.position.z - z, 1);
 		scene.Control.moveHorizontal = 1f;
 		Host.Run (1f);
-		Assert.Equal (12.5f, car.velocity.x, 3);
-		Assert.InRange (car.position.x, -15f, -14.74f);
+		Assert.Equal (15f, car.velocity.x, 3);
+		Assert.InRange (car.position.x, -15f, -14.7f);
 		Assert.Equal (-0.443f, car.position.y, 3);
-		Assert.Equal (25f, car.rotation.eulerAngles.y, 2);
+		Assert.Equal (30f, car.rotation.eulerAngles.y, 2);
 		playerCarControl.isDoubleSpeed = 2;
 		Host.Frame (Frame);
-		Assert.Equal (40f, car.velocity.z, 3);
+		Assert.Equal (48f, car.velocity.z, 3);
 	}
 
 	[Fact]

@@ -44,7 +44,7 @@ public class ZombieTests : SceneTest
 		float z = truck.position.z;
 		Host.Run (1f);
 		Assert.Equal (20f, truck.position.z - z, 0);
-		Assert.Equal (34f, ZombiesCarHandling.playerdistance, 0);
+		Assert.Equal (38f, ZombiesCarHandling.playerdistance, 0);
 		truck.position = scene.Player.transform.position - new Vector3 (0f, 0f, 20f);
 		z = truck.position.z;
 		Host.Run (0.5f);
@@ -125,6 +125,7 @@ public class ZombieTests : SceneTest
 	public void ATruckHurdleLeavesTheTruckFliesAtTheCarAndBreaksTheMirror ()
 	{
 		RoadScene scene = QuietRoad ();
+		scene.Control.turnSpeed = 2.5f;		// the car keeps pace with the truck, 34 ahead
 		GameObject prefab = scene.Truck.GetComponent<TruckPositionInfo> ().TruckHurdles [0];
 		GameObject hurdle = Spawn (prefab, scene.Truck.transform.position + new Vector3 (0f, 0.5f, 6f));
 		hurdle.transform.parent = scene.Truck.transform;

@@ -1,6 +1,8 @@
 // Part of the engine stand-in for Unity (see README): input, saved prefs, the application and scene loading.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 
 namespace UnityEngine
 {
@@ -41,21 +43,63 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Kept in memory for the process.</summary>
+	/// <summary>Kept across runs, as Unity keeps them: one plain file in the working directory, a "key, tab, value" line each.</summary>
 	public static class PlayerPrefs
 	{
-		static readonly Dictionary<string, int> ints = new Dictionary<string, int> ();
+		const string FileName = "PlayerPrefs.txt";
+		static Dictionary<string, int> ints;
+
+		/// <summary>Read from the file at first use.</summary>
+		static Dictionary<string, int> Ints {
+			get {
+				if (ints == null) {
+					ints = new Dictionary<string, int> ();
+					if (File.Exists (FileName))
+						foreach (string line in File.ReadAllLines (FileName)) {
+							int tab = line.LastIndexOf ('\t');
+							ints [line.Substring (0, tab)] = int.Parse (line.Substring (tab + 1), CultureInfo.InvariantCulture);
+						}
+				}
+				return ints;
+			}
+		}
 
 		public static int GetInt (string key) { return GetInt (key, 0); }
-		public static int GetInt (string key, int defaultValue) { return ints.TryGetValue (key, out int value) ? value : defaultValue; }
-		public static void SetInt (string key, int value) { ints [key] = value; }
-		public static void DeleteAll () { ints.Clear (); }
+		public static int GetInt (string key, int defaultValue) { return Ints.TryGetValue (key, out int value) ? value : defaultValue; }
+
+		public static void SetInt (string key, int value)
+		{
+			Ints [key] = value;
+			Save ();
+		}
+
+		public static void DeleteAll ()
+		{
+			Ints.Clear ();
+			Save ();
+		}
+
+		static void Save ()
+		{
+			List<string> lines = new List<string> ();
+			foreach (KeyValuePair<string, int> pref in ints)
+				lines.Add (pref.Key + "\t" + pref.Value.ToString (CultureInfo.InvariantCulture));
+			File.WriteAllLines (FileName, lines);
+		}
 	}
 
 	public static class Application
 	{
 		public static void OpenURL (string url) { Debug.Log ("Open URL: " + url); }
-		public static void Quit () { Debug.Log ("The game quits"); }
+		/// <summary>Raised once the game quits; the host ends then.</summary>
+		public static event Action quitting;
+
+		public static void Quit ()
+		{
+			Debug.Log ("The game quits");
+			quitting?.Invoke ();
+		}
+
 		public static void LoadLevel (int index) { SceneManagement.SceneManager.LoadScene (index); }
 	}
 }
