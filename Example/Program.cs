@@ -13,6 +13,11 @@ public static class Program
 {
 	const float FrameSeconds = 0.02f;
 
+	/// <summary>Every button of the menu and the road.</summary>
+	static readonly string[] Buttons = { "Play", "More", "Rate", "btnHelp", "btnNext", "btnBack", "btnOk", "Mission0", "Mission1", "Mission2",
+		"VehicleSelected", "WeaponSelected", "left", "right", "buy", "Boost", "EMP", "Destruction", "godMode", "Back", "Start", "Exit",
+		"fire", "stop fire", "perk", "change weapon" };
+
 	public static void Main ()
 	{
 		bool quit = false;
@@ -99,11 +104,14 @@ public static class Program
 				click = road.Loadout.Change_Weapon;
 				break;
 			}
-			if (button.StartsWith ("steer ") && float.TryParse (button.Substring (6), NumberStyles.Float, CultureInfo.InvariantCulture, out float steer) && steer >= -1 && steer <= 1)
+			if (button.StartsWith ("steer ")) {
+				if (!float.TryParse (button.Substring (6), NumberStyles.Float, CultureInfo.InvariantCulture, out float steer) || steer < -1 || steer > 1)
+					return "steer takes a number from -1 to 1";
 				click = () => road.Control.moveHorizontal = steer;
+			}
 		}
 		if (click == null)
-			return "unknown command: " + button;
+			return (Array.IndexOf (Buttons, button) >= 0 || button.StartsWith ("steer ") ? "not on screen: " : "unknown command: ") + button;
 		click ();
 		return null;
 	}
