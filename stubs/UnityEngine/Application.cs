@@ -91,6 +91,7 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static void OpenURL (string url) { Debug.Log ("Open URL: " + url); }
+
 		/// <summary>Raised once the game quits; the host ends then.</summary>
 		public static event Action quitting;
 
