@@ -249,13 +249,18 @@ public class MM_Handler : MonoBehaviour {
 
 		case 1:
 
-			// Compares against the coin total read in the last Update, then subtracts the price
-			// from the stored total; with too few coins nothing changes.
-			if(tempcoins >= Mission1Value)									//Check if player has enough value to unlock mission 1
+			// An unlocked mission opens free. Else compares against the coin total read in the last
+			// Update, then subtracts the price from the stored total; with too few coins nothing changes.
+			if(PlayerPrefs.GetInt("mission") >= 1)
+			{
+				next++;
+				checkWindow();
+			}
+			else if(tempcoins >= Mission1Value)									//Check if player has enough value to unlock mission 1
 			
 			{
 				PlayerPrefs.SetInt("totalcoins", PlayerPrefs.GetInt("totalcoins") - Mission1Value);
-				// Stores the unlocked mission number, overwriting any earlier value.
+				// Stores the unlocked mission number; reached only while it is below 1.
 				PlayerPrefs.SetInt("mission", 1);							//Unlocked Bool 
 				next++;
 
@@ -268,7 +273,12 @@ public class MM_Handler : MonoBehaviour {
 
 		case 2:
 			
-			if(tempcoins >= Mission2Value)									//Check if player has enough value to unlock mission 2
+			if(PlayerPrefs.GetInt("mission") >= 2)
+			{
+				next++;
+				checkWindow();
+			}
+			else if(tempcoins >= Mission2Value)									//Check if player has enough value to unlock mission 2
 				
 			{
 				PlayerPrefs.SetInt("totalcoins", PlayerPrefs.GetInt("totalcoins") - Mission2Value);

@@ -105,9 +105,8 @@ public class Player_Health_Controller : MonoBehaviour {
 
 		Player_Health_Bar.GetComponent<Image>().fillAmount = Health_Damege_Value ;
 
-		// Runs again every frame while a bar is empty, restarting the animation and setting up
-		// more Invokes each time; iseffectplay only gates the currentAmount test.
-		if (Player_Health_Bar.GetComponent<Image>().fillAmount <= 0 || Petrol_Bar.GetComponent<Image>().fillAmount <= 0  || Health_Damege_Value == 0 || ( currentAmount == 0 && iseffectplay == false))
+		// Runs once, on the first frame a bar is empty; iseffectplay keeps the crash from restarting.
+		if (iseffectplay == false && (Player_Health_Bar.GetComponent<Image>().fillAmount <= 0 || Petrol_Bar.GetComponent<Image>().fillAmount <= 0  || Health_Damege_Value == 0 || currentAmount == 0))
 		{
 			iseffectplay = true;
 			ismygameover = true;
@@ -124,6 +123,8 @@ public class Player_Health_Controller : MonoBehaviour {
 			Invoke("setCarKinematic",10);
 		
 			Invoke("GameoveronDelay",3.5f);											// plyaer gameover after 3.5 sec
+
+			cameraShake();																	//Camera Shake effect on gameover
 
 
 
@@ -156,10 +157,6 @@ public class Player_Health_Controller : MonoBehaviour {
 			isPlayerHit = false;
 			
 			Invoke("hitOver",2);
-		}
-
-		if (ismygameover) {																	//Camera Shake effect on gameover
-			cameraShake();
 		}
 
 	}
@@ -198,12 +195,18 @@ public class Player_Health_Controller : MonoBehaviour {
 		}
 	}	
 	/// <summary>
-	/// collisionTime only grows and is never reset, so after 3 seconds of total contact any later
-	/// touch with a hurdle kills the player outright.
+	/// collisionTime counts the seconds of the current hurdle contact, so 3 seconds against a hurdle
+	/// kill the player outright.
 	/// </summary>
+	void OnCollisionEnter(Collision collisionInfo)
+	{
+		collisionTime = 0 ;
+	}
+
 	void OnCollisionStay(Collision collisionInfo)
 	{
-		collisionTime += Time.deltaTime ;
+		if(collisionInfo.collider.tag == "Hurdles" || collisionInfo.collider.tag == "HeavyHurdles" )
+			collisionTime += Time.deltaTime ;
 		
 		if(collisionTime > 3)
 		{

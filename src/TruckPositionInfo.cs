@@ -91,10 +91,10 @@ public class TruckPositionInfo : MonoBehaviour
 				if (!DealWithZombies) {
 					DealWithZombies = true;
 					GameObject Hurdle;
-					// Position and rotation come from two separate random picks, so a hurdle may
-					// use one spawn point's position with another's rotation. Both arrays must be
-					// non-empty or indexing throws.
-					Hurdle = Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform.position, TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform.rotation);
+					// Position and rotation come from one randomly picked spawn point. Both arrays
+					// must be non-empty or indexing throws.
+					Transform Spawn = TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform;
+					Hurdle = Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], Spawn.position, Spawn.rotation);
 					// The latch stays set until this coroutine clears it, giving one hurdle per
 					// interval rather than one per frame.
 					StartCoroutine (WaitforNextHurdle (12f));
@@ -106,7 +106,8 @@ public class TruckPositionInfo : MonoBehaviour
 				if (!DealWithZombies) {
 					DealWithZombies = true;
 					GameObject Hurdle;
-					Hurdle = Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform.position, TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform.rotation);
+					Transform Spawn = TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform;
+					Hurdle = Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], Spawn.position, Spawn.rotation);
 					StartCoroutine (WaitforNextHurdle (11f));
 				}
 				break;
@@ -115,7 +116,8 @@ public class TruckPositionInfo : MonoBehaviour
 				if (!DealWithZombies) {
 					DealWithZombies = true;
 					GameObject Hurdle;
-					Hurdle = Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform.position, TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform.rotation);
+					Transform Spawn = TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform;
+					Hurdle = Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], Spawn.position, Spawn.rotation);
 					StartCoroutine (WaitforNextHurdle (10f));
 				}
 				break;
@@ -124,7 +126,8 @@ public class TruckPositionInfo : MonoBehaviour
 				if (!DealWithZombies) {
 					DealWithZombies = true;
 					GameObject Hurdle;
-					Hurdle = Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform.position, TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform.rotation);
+					Transform Spawn = TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform;
+					Hurdle = Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], Spawn.position, Spawn.rotation);
 					StartCoroutine (WaitforNextHurdle (9f));
 				}
 				break;
@@ -132,7 +135,8 @@ public class TruckPositionInfo : MonoBehaviour
 				if (!DealWithZombies) {
 					DealWithZombies = true;
 					GameObject Hurdle;
-					Hurdle = Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform.position, TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform.rotation);
+					Transform Spawn = TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform;
+					Hurdle = Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], Spawn.position, Spawn.rotation);
 					StartCoroutine (WaitforNextHurdle (8f));
 				}
 				break;
@@ -140,7 +144,8 @@ public class TruckPositionInfo : MonoBehaviour
 				if (!DealWithZombies) {
 					DealWithZombies = true;
 					GameObject Hurdle;
-					Hurdle = Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform.position, TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform.rotation);
+					Transform Spawn = TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform;
+					Hurdle = Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], Spawn.position, Spawn.rotation);
 					StartCoroutine (WaitforNextHurdle (7f));
 				}
 				break;
@@ -148,7 +153,8 @@ public class TruckPositionInfo : MonoBehaviour
 				if (!DealWithZombies) {
 					DealWithZombies = true;
 					GameObject Hurdle;
-					Hurdle = Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform.position, TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform.rotation);
+					Transform Spawn = TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform;
+					Hurdle = Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], Spawn.position, Spawn.rotation);
 					StartCoroutine (WaitforNextHurdle (6f));
 				}
 				break;
@@ -156,7 +162,8 @@ public class TruckPositionInfo : MonoBehaviour
 				if (!DealWithZombies) {
 					DealWithZombies = true;
 					GameObject Hurdle;
-					Hurdle = Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform.position, TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform.rotation);
+					Transform Spawn = TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform;
+					Hurdle = Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], Spawn.position, Spawn.rotation);
 					StartCoroutine (WaitforNextHurdle (5f));
 				}
 				break;
@@ -164,7 +171,8 @@ public class TruckPositionInfo : MonoBehaviour
 				if (!DealWithZombies) {
 					DealWithZombies = true;
 					GameObject Hurdle;
-					Hurdle = Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform.position, TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform.rotation);
+					Transform Spawn = TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform;
+					Hurdle = Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], Spawn.position, Spawn.rotation);
 					StartCoroutine (WaitforNextHurdle (4f));
 				}
 				break;
@@ -172,7 +180,8 @@ public class TruckPositionInfo : MonoBehaviour
 				if (!DealWithZombies) {
 					DealWithZombies = true;
 					GameObject Hurdle;
-					Hurdle = Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform.position, TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform.rotation);
+					Transform Spawn = TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform;
+					Hurdle = Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], Spawn.position, Spawn.rotation);
 					StartCoroutine (WaitforNextHurdle (3f));
 				}
 				break;

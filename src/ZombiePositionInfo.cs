@@ -132,11 +132,13 @@ public class ZombiePositionInfo : MonoBehaviour
 	void OnTriggerEnter(Collider other)
 	{
         
-		// Every bullet takes 10 health, so a zombie with 30 health dies on the third hit.
-		if (other.GetComponent<Collider> ().tag == "Bullet") {
+		// Every bullet takes 10 health, so a zombie with 30 health dies on the third hit; a dying
+		// zombie takes no more hits.
+		if (other.GetComponent<Collider> ().tag == "Bullet" && Zombiehealth > 0) {
 
 			Zombiehealth = Zombiehealth - 10;
 			if (Zombiehealth <= 0) {
+				CancelInvoke ("BackToAttack");
 				transform.GetComponent<Animation> ().CrossFade ("Dead_2_Falling_Back");
 				GameObject Coin;
 				Coin = Instantiate (Coins, GetComponent<Collider> ().transform.position, GetComponent<Collider> ().transform.rotation);
@@ -188,8 +190,9 @@ public class ZombiePositionInfo : MonoBehaviour
 		}
 
 
-		// A ram by the player kills at once whatever the health. The seat is not freed here.
-		if (other.GetComponent<Collider> ().tag == "Player") {
+		// A ram by the player kills at once whatever the health, unless the zombie is already dying.
+		// The seat is not freed here.
+		if (other.GetComponent<Collider> ().tag == "Player" && Zombiehealth > 0) {
 
 			Destroy (gameObject);
 			ScoreManager.ref_Kills++;

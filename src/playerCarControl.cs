@@ -18,11 +18,15 @@ public class playerCarControl : MonoBehaviour
     [HideInInspector]
     public float moveHorizontal;
 
+    void Awake()
+    {
+        // Tilt doubles once, before the first enable.
+        tilt = tilt * 2;
+    }
+
     void OnEnable()
     {
         rigidbody = GetComponent<Rigidbody>();
-        // Tilt doubles on every enable, so re-enabling the car keeps doubling it.
-        tilt = tilt * 2;
         thisTrans = transform;
         isDoubleSpeed = 1;
         // Set to a quarter above carSpeed; with carSpeed 8 this is 10.

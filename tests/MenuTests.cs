@@ -78,6 +78,11 @@ public class MenuTests : SceneTest
 		Assert.Equal (new[] { 2 }, Active (scene.Missions.Mission_Locks));
 		Assert.Equal ("200", scene.Missions.Total_Coins.text);
 		Assert.Equal ("200", scene.Menu.Total_Coins.text);
+		PlayerPrefs.SetInt ("totalcoins", 1000);
+		Click (scene, "Mission1", "Back", "Mission2", "Back", "Mission2", "Back", "Mission1");
+		AssertWindow (scene, 2);
+		Assert.Equal (0, PlayerPrefs.GetInt ("totalcoins"));
+		Assert.Equal (2, PlayerPrefs.GetInt ("mission"));
 	}
 
 	[Fact]

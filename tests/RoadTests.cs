@@ -110,10 +110,19 @@ public class RoadTests : SceneTest
 	public void ThreeSecondsOnAHurdleKillUnlessGodModeIsOn ()
 	{
 		RoadScene scene = OpenRoad ();
+		GameObject hurdle = HurdleOnTheCar (scene);
+		hurdle.tag = "Untagged";
+		Host.Run (4f);
+		hurdle.tag = "Hurdles";
+		Host.Run (2f);
+		hurdle.transform.position += new Vector3 (0f, 20f, 0f);
+		Host.Frame (Frame);
+		hurdle.transform.position -= new Vector3 (0f, 20f, 0f);
+		Host.Run (2f);
+		Assert.Equal (1f, Player_Health_Controller.Health_Damege_Value);
 		MM_Handler.perkNo = 3;
 		ScoreManager.temp_Kills = 40;
 		scene.Perks.PerkEffect ();
-		HurdleOnTheCar (scene);
 		Host.Run (4f);
 		Assert.Equal (1f, Player_Health_Controller.Health_Damege_Value);
 		Host.Run (4.2f);
@@ -161,6 +170,8 @@ public class RoadTests : SceneTest
 		Assert.NotEqual (drumAngle, drum.localEulerAngles.y);
 		Host.Run (0.2f);
 		Assert.True (Player_Health_Controller.isGameOver);
+		Host.Frame (0.01f);
+		Assert.False (scene.Health.GameOverEffect.activeSelf);
 		drumAngle = drum.localEulerAngles.y;
 		Host.Run (6f);
 		Assert.Equal (drumAngle, drum.localEulerAngles.y);

@@ -164,6 +164,9 @@ public class ZombieTests : SceneTest
 		Spawn (scene.Shooter.Bullets [0], zombie.transform.position);
 		Host.Frame (Frame);
 		Assert.True (animation.IsPlaying ("Dead_2_Falling_Back"));
+		Spawn (scene.Shooter.Bullets [0], zombie.transform.position);
+		zombie.transform.position = scene.Player.transform.position;
+		Host.Frame (Frame);
 		Assert.Equal (10, Active (Free (scene)).Length);
 		Assert.Equal (1, ScoreManager.ref_Kills);
 		Assert.Equal (1, ScoreManager.temp_Kills);
