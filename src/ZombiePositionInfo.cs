@@ -190,11 +190,32 @@ public class ZombiePositionInfo : MonoBehaviour
 		}
 
 
-		// A ram by the player kills at once whatever the health, unless the zombie is already dying.
-		// The seat is not freed here.
+		// A ram by the player kills at once whatever the health, unless the zombie is already dying,
+		// and frees the seat named in ZombiePosition as a bullet kill does.
 		if (other.GetComponent<Collider> ().tag == "Player" && Zombiehealth > 0) {
 
 			Destroy (gameObject);
+			if (ZombiePosition == "pos1") {
+				ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition1Free = true;
+			} else if (ZombiePosition == "pos2") {
+				ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition2Free = true;
+			} else if (ZombiePosition == "pos3") {
+				ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition3Free = true;
+			} else if (ZombiePosition == "pos4") {
+				ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition4Free = true;
+			} else if (ZombiePosition == "pos5") {
+				ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition5Free = true;
+			} else if (ZombiePosition == "pos6") {
+				ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition6Free = true;
+			} else if (ZombiePosition == "pos7") {
+				ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition7Free = true;
+			} else if (ZombiePosition == "pos8") {
+				ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition8Free = true;
+			} else if (ZombiePosition == "pos9") {
+				ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition9Free = true;
+			} else if (ZombiePosition == "pos10") {
+				ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition10Free = true;
+			}
 			ScoreManager.ref_Kills++;
 			ScoreManager.temp_Kills++;
 			ScoreManager.ref_Points = ScoreManager.ref_Points + Zombie_Kill_Points;
