@@ -142,28 +142,7 @@ public class ZombiePositionInfo : MonoBehaviour
 				transform.GetComponent<Animation> ().CrossFade ("Dead_2_Falling_Back");
 				GameObject Coin;
 				Coin = Instantiate (Coins, GetComponent<Collider> ().transform.position, GetComponent<Collider> ().transform.rotation);
-				// Only the seat named in ZombiePosition is freed; an empty value frees none.
-				if (ZombiePosition == "pos1") {
-					ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition1Free = true;
-				} else if (ZombiePosition == "pos2") {
-					ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition2Free = true;
-				} else if (ZombiePosition == "pos3") {
-					ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition3Free = true;
-				} else if (ZombiePosition == "pos4") {
-					ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition4Free = true;
-				} else if (ZombiePosition == "pos5") {
-					ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition5Free = true;
-				} else if (ZombiePosition == "pos6") {
-					ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition6Free = true;
-				} else if (ZombiePosition == "pos7") {
-					ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition7Free = true;
-				} else if (ZombiePosition == "pos8") {
-					ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition8Free = true;
-				} else if (ZombiePosition == "pos9") {
-					ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition9Free = true;
-				} else if (ZombiePosition == "pos10") {
-					ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition10Free = true;
-				}
+				FreeSeat ();
 				ScoreManager.ref_Kills++;
 				ScoreManager.temp_Kills++;
 				ScoreManager.ref_Points = ScoreManager.ref_Points + Zombie_Kill_Points;
@@ -195,27 +174,7 @@ public class ZombiePositionInfo : MonoBehaviour
 		if (other.GetComponent<Collider> ().tag == "Player" && Zombiehealth > 0) {
 
 			Destroy (gameObject);
-			if (ZombiePosition == "pos1") {
-				ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition1Free = true;
-			} else if (ZombiePosition == "pos2") {
-				ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition2Free = true;
-			} else if (ZombiePosition == "pos3") {
-				ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition3Free = true;
-			} else if (ZombiePosition == "pos4") {
-				ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition4Free = true;
-			} else if (ZombiePosition == "pos5") {
-				ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition5Free = true;
-			} else if (ZombiePosition == "pos6") {
-				ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition6Free = true;
-			} else if (ZombiePosition == "pos7") {
-				ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition7Free = true;
-			} else if (ZombiePosition == "pos8") {
-				ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition8Free = true;
-			} else if (ZombiePosition == "pos9") {
-				ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition9Free = true;
-			} else if (ZombiePosition == "pos10") {
-				ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition10Free = true;
-			}
+			FreeSeat ();
 			ScoreManager.ref_Kills++;
 			ScoreManager.temp_Kills++;
 			ScoreManager.ref_Points = ScoreManager.ref_Points + Zombie_Kill_Points;
@@ -268,6 +227,34 @@ public class ZombiePositionInfo : MonoBehaviour
 
 
 
+	}
+
+	/// <summary>
+	/// Frees only the seat named in ZombiePosition; an empty value frees none.
+	/// </summary>
+	void FreeSeat()
+	{
+		if (ZombiePosition == "pos1") {
+			ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition1Free = true;
+		} else if (ZombiePosition == "pos2") {
+			ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition2Free = true;
+		} else if (ZombiePosition == "pos3") {
+			ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition3Free = true;
+		} else if (ZombiePosition == "pos4") {
+			ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition4Free = true;
+		} else if (ZombiePosition == "pos5") {
+			ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition5Free = true;
+		} else if (ZombiePosition == "pos6") {
+			ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition6Free = true;
+		} else if (ZombiePosition == "pos7") {
+			ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition7Free = true;
+		} else if (ZombiePosition == "pos8") {
+			ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition8Free = true;
+		} else if (ZombiePosition == "pos9") {
+			ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition9Free = true;
+		} else if (ZombiePosition == "pos10") {
+			ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition10Free = true;
+		}
 	}
 
 	void BackToAttack()
