@@ -34,8 +34,8 @@ public class ObjectsInstantiateHandler : MonoBehaviour {
 	void SphereBall()													//function to spawn sphere on player endless
 	{
 		// Spawned 400 and 420 units ahead and removed after 25 seconds.
-		GameObject Sphere1 = (GameObject)Instantiate ((Object)sphere_Ball, new Vector3 (-20, 8f, PlayerCar.transform.position.z + 400f), Quaternion.identity);
-		GameObject Sphere2 = (GameObject)Instantiate ((Object)sphere_Ball, new Vector3 (-30, 9f, PlayerCar.transform.position.z + 420f), Quaternion.identity);
+		GameObject Sphere1 = Instantiate (sphere_Ball, new Vector3 (-20, 8f, PlayerCar.transform.position.z + 400f), Quaternion.identity);
+		GameObject Sphere2 = Instantiate (sphere_Ball, new Vector3 (-30, 9f, PlayerCar.transform.position.z + 420f), Quaternion.identity);
 		Destroy (Sphere2, 25);
 		Destroy (Sphere1, 25);
 	}
@@ -45,10 +45,10 @@ public class ObjectsInstantiateHandler : MonoBehaviour {
 		{
 			// Right hurdle 250 ahead at x -15, left 260 ahead at x -32; zombies spawn further
 			// ahead at 300 and 330.
-			GameObject rightHurdle = (GameObject)Instantiate ((Object)right_Hurdles [Random.Range (0, right_Hurdles.Length)], new Vector3 (-15f, 3f, PlayerCar.transform.position.z + 250f), Quaternion.identity);
-			GameObject leftHurdle = (GameObject)Instantiate ((Object)left_Hurdles [Random.Range (0, left_Hurdles.Length)], new Vector3 (-32f, 3f, PlayerCar.transform.position.z + 260f), Quaternion.identity);
-			GameObject leftZombie = (GameObject)Instantiate ((Object)left_Zombies [Random.Range (0, left_Zombies.Length)], new Vector3 (-32f, 0.5f, PlayerCar.transform.position.z + 330f), Quaternion.identity);
-			GameObject rightZombie = (GameObject)Instantiate ((Object)right_Zombies [Random.Range (0, right_Zombies.Length)], new Vector3 (-19f, 0.5f, PlayerCar.transform.position.z + 300f), Quaternion.identity);
+			GameObject rightHurdle = Instantiate (right_Hurdles [Random.Range (0, right_Hurdles.Length)], new Vector3 (-15f, 3f, PlayerCar.transform.position.z + 250f), Quaternion.identity);
+			GameObject leftHurdle = Instantiate (left_Hurdles [Random.Range (0, left_Hurdles.Length)], new Vector3 (-32f, 3f, PlayerCar.transform.position.z + 260f), Quaternion.identity);
+			GameObject leftZombie = Instantiate (left_Zombies [Random.Range (0, left_Zombies.Length)], new Vector3 (-32f, 0.5f, PlayerCar.transform.position.z + 330f), Quaternion.identity);
+			GameObject rightZombie = Instantiate (right_Zombies [Random.Range (0, right_Zombies.Length)], new Vector3 (-19f, 0.5f, PlayerCar.transform.position.z + 300f), Quaternion.identity);
 			// Only hurdles get a timed destroy here; the zombies are left in the scene.
 			Destroy (rightHurdle, 15);
 			Destroy (leftHurdle, 15);
@@ -64,9 +64,9 @@ public class ObjectsInstantiateHandler : MonoBehaviour {
 			
 			GameObject drum;
 			if (side == 0) {
-				drum = (GameObject)Instantiate ((Object)Petrol_Drum, new Vector3 (-20f, 1.5f, PlayerCar.transform.position.z + 320f), Quaternion.identity);
+				drum = Instantiate (Petrol_Drum, new Vector3 (-20f, 1.5f, PlayerCar.transform.position.z + 320f), Quaternion.identity);
 			} else {
-				drum = (GameObject)Instantiate ((Object)Petrol_Drum, new Vector3 (-30f, 1.5f, PlayerCar.transform.position.z + 320f), Quaternion.identity);
+				drum = Instantiate (Petrol_Drum, new Vector3 (-30f, 1.5f, PlayerCar.transform.position.z + 320f), Quaternion.identity);
 			}
 			Destroy (drum, 15);
 			}
