@@ -10,7 +10,6 @@ public class Mission_Handler : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        int t = PlayerPrefs.GetInt("mission");
     }
 
     // Update is called once per frame

@@ -47,8 +47,8 @@ public class ObjectsInstantiateHandler : MonoBehaviour {
 			// ahead at 300 and 330.
 			GameObject rightHurdle = Instantiate (right_Hurdles [Random.Range (0, right_Hurdles.Length)], new Vector3 (-15f, 3f, PlayerCar.transform.position.z + 250f), Quaternion.identity);
 			GameObject leftHurdle = Instantiate (left_Hurdles [Random.Range (0, left_Hurdles.Length)], new Vector3 (-32f, 3f, PlayerCar.transform.position.z + 260f), Quaternion.identity);
-			GameObject leftZombie = Instantiate (left_Zombies [Random.Range (0, left_Zombies.Length)], new Vector3 (-32f, 0.5f, PlayerCar.transform.position.z + 330f), Quaternion.identity);
-			GameObject rightZombie = Instantiate (right_Zombies [Random.Range (0, right_Zombies.Length)], new Vector3 (-19f, 0.5f, PlayerCar.transform.position.z + 300f), Quaternion.identity);
+			Instantiate (left_Zombies [Random.Range (0, left_Zombies.Length)], new Vector3 (-32f, 0.5f, PlayerCar.transform.position.z + 330f), Quaternion.identity);
+			Instantiate (right_Zombies [Random.Range (0, right_Zombies.Length)], new Vector3 (-19f, 0.5f, PlayerCar.transform.position.z + 300f), Quaternion.identity);
 			// Only hurdles get a timed destroy here; the zombies are left in the scene.
 			Destroy (rightHurdle, 15);
 			Destroy (leftHurdle, 15);

@@ -129,7 +129,7 @@ public class ShootEnemy : MonoBehaviour {
 	{
 		// Int range gives a height offset of 0 or 1.
 		int randomBulletheight = Random.Range (0, 2);
-		GameObject bullet = Instantiate (Bullets[activebulletNo], new Vector3 (bulletSpawan[activebulletNo].transform.position.x,bulletSpawan[activebulletNo].transform.position.y+randomBulletheight,bulletSpawan[activebulletNo].transform.position.z), bulletSpawan[activebulletNo].transform.rotation);
+		Instantiate (Bullets[activebulletNo], new Vector3 (bulletSpawan[activebulletNo].transform.position.x,bulletSpawan[activebulletNo].transform.position.y+randomBulletheight,bulletSpawan[activebulletNo].transform.position.z), bulletSpawan[activebulletNo].transform.rotation);
 	}
 
 

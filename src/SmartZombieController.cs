@@ -108,7 +108,6 @@ public class SmartZombieController : MonoBehaviour
                     RaycastHit hit;
 
                     Vector3 forwardRight = transform.TransformDirection(Vector3.forward);
-                    Vector3 leftBack = transform.TransformDirection(-Vector3.forward);
                     if (Physics.Raycast(transform.position, forwardRight, out hit, 100))
                     {
                         Debug.DrawRay(transform.position, forwardRight);

@@ -11,8 +11,6 @@ public class TruckHurdlesHandler : MonoBehaviour {
 		
 		Force = 0.02f;
 
-		float ran = Random.Range (0, 10);
-
 		transform.parent = null;
 		Invoke ("ShootHurdles", 0f);
 		Destroy (gameObject, 10f);

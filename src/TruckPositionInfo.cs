@@ -90,11 +90,10 @@ public class TruckPositionInfo : MonoBehaviour
 			case 1:
 				if (!DealWithZombies) {
 					DealWithZombies = true;
-					GameObject Hurdle;
 					// Position and rotation come from one randomly picked spawn point. Both arrays
 					// must be non-empty or indexing throws.
 					Transform Spawn = TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform;
-					Hurdle = Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], Spawn.position, Spawn.rotation);
+					Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], Spawn.position, Spawn.rotation);
 					// The latch stays set until this coroutine clears it, giving one hurdle per
 					// interval rather than one per frame.
 					StartCoroutine (WaitforNextHurdle (12f));
@@ -105,9 +104,8 @@ public class TruckPositionInfo : MonoBehaviour
 			case 2:
 				if (!DealWithZombies) {
 					DealWithZombies = true;
-					GameObject Hurdle;
 					Transform Spawn = TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform;
-					Hurdle = Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], Spawn.position, Spawn.rotation);
+					Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], Spawn.position, Spawn.rotation);
 					StartCoroutine (WaitforNextHurdle (11f));
 				}
 				break;
@@ -115,9 +113,8 @@ public class TruckPositionInfo : MonoBehaviour
 			case 3:
 				if (!DealWithZombies) {
 					DealWithZombies = true;
-					GameObject Hurdle;
 					Transform Spawn = TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform;
-					Hurdle = Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], Spawn.position, Spawn.rotation);
+					Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], Spawn.position, Spawn.rotation);
 					StartCoroutine (WaitforNextHurdle (10f));
 				}
 				break;
@@ -125,63 +122,56 @@ public class TruckPositionInfo : MonoBehaviour
 			case 4:
 				if (!DealWithZombies) {
 					DealWithZombies = true;
-					GameObject Hurdle;
 					Transform Spawn = TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform;
-					Hurdle = Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], Spawn.position, Spawn.rotation);
+					Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], Spawn.position, Spawn.rotation);
 					StartCoroutine (WaitforNextHurdle (9f));
 				}
 				break;
 			case 5:
 				if (!DealWithZombies) {
 					DealWithZombies = true;
-					GameObject Hurdle;
 					Transform Spawn = TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform;
-					Hurdle = Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], Spawn.position, Spawn.rotation);
+					Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], Spawn.position, Spawn.rotation);
 					StartCoroutine (WaitforNextHurdle (8f));
 				}
 				break;
 			case 6:
 				if (!DealWithZombies) {
 					DealWithZombies = true;
-					GameObject Hurdle;
 					Transform Spawn = TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform;
-					Hurdle = Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], Spawn.position, Spawn.rotation);
+					Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], Spawn.position, Spawn.rotation);
 					StartCoroutine (WaitforNextHurdle (7f));
 				}
 				break;
 			case 7:
 				if (!DealWithZombies) {
 					DealWithZombies = true;
-					GameObject Hurdle;
 					Transform Spawn = TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform;
-					Hurdle = Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], Spawn.position, Spawn.rotation);
+					Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], Spawn.position, Spawn.rotation);
 					StartCoroutine (WaitforNextHurdle (6f));
 				}
 				break;
 			case 8:
 				if (!DealWithZombies) {
 					DealWithZombies = true;
-					GameObject Hurdle;
 					Transform Spawn = TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform;
-					Hurdle = Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], Spawn.position, Spawn.rotation);
+					Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], Spawn.position, Spawn.rotation);
 					StartCoroutine (WaitforNextHurdle (5f));
 				}
 				break;
 			case 9:
 				if (!DealWithZombies) {
 					DealWithZombies = true;
-					GameObject Hurdle;
 					Transform Spawn = TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform;
-					Hurdle = Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], Spawn.position, Spawn.rotation);
+					Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], Spawn.position, Spawn.rotation);
 					StartCoroutine (WaitforNextHurdle (4f));
 				}
 				break;
 			case 10:
 				if (!DealWithZombies) {
 					DealWithZombies = true;
-					GameObject Hurdle;
 					Transform Spawn = TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform;
-					Hurdle = Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], Spawn.position, Spawn.rotation);
+					Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], Spawn.position, Spawn.rotation);
 					StartCoroutine (WaitforNextHurdle (3f));
 				}
 				break;

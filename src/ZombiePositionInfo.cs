@@ -55,8 +55,7 @@ public class ZombiePositionInfo : MonoBehaviour
 		// work for all.
 		if (Perks_Handler_GP.isboostPressed) {
 
-			GameObject[] enemies;
-			enemies = GameObject.FindGameObjectsWithTag ("Enemy");
+			GameObject[] enemies = GameObject.FindGameObjectsWithTag ("Enemy");
 			foreach (GameObject enemy in enemies) {
 				if (enemy.transform.parent != null) {
 					enemy.transform.parent = null;
@@ -85,8 +84,7 @@ public class ZombiePositionInfo : MonoBehaviour
 		// cleared so the effect plays once.
 		if (Perks_Handler_GP.isEMPPressed) {
 
-			GameObject[] enemies;
-			enemies = GameObject.FindGameObjectsWithTag ("Enemy");
+			GameObject[] enemies = GameObject.FindGameObjectsWithTag ("Enemy");
 			foreach (GameObject enemy in enemies) {
 				Destroy (enemy);
 			}
@@ -102,12 +100,10 @@ public class ZombiePositionInfo : MonoBehaviour
 			ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition9Free = true;
 			ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition10Free = true;
 
-			GameObject Big_Blood;
-			Big_Blood = Instantiate (Big_Blood_Splash, ZombieTruck.GetComponent<Collider> ().transform.position, ZombieTruck.GetComponent<Collider> ().transform.rotation);
+			GameObject Big_Blood = Instantiate (Big_Blood_Splash, ZombieTruck.GetComponent<Collider> ().transform.position, ZombieTruck.GetComponent<Collider> ().transform.rotation);
 
 
-			GameObject Blast;
-			Blast = Instantiate (Blast_Effect, ZombieTruck.GetComponent<Collider> ().transform.position, ZombieTruck.GetComponent<Collider> ().transform.rotation);
+			GameObject Blast = Instantiate (Blast_Effect, ZombieTruck.GetComponent<Collider> ().transform.position, ZombieTruck.GetComponent<Collider> ().transform.rotation);
 			Sound_Handler.isMissile_Blasted = true;
 
 			Destroy (Big_Blood, 0.8f);
@@ -140,15 +136,13 @@ public class ZombiePositionInfo : MonoBehaviour
 			if (Zombiehealth <= 0) {
 				CancelInvoke ("BackToAttack");
 				transform.GetComponent<Animation> ().CrossFade ("Dead_2_Falling_Back");
-				GameObject Coin;
-				Coin = Instantiate (Coins, GetComponent<Collider> ().transform.position, GetComponent<Collider> ().transform.rotation);
+				Instantiate (Coins, GetComponent<Collider> ().transform.position, GetComponent<Collider> ().transform.rotation);
 				FreeSeat ();
 				ScoreManager.ref_Kills++;
 				ScoreManager.temp_Kills++;
 				ScoreManager.ref_Points = ScoreManager.ref_Points + Zombie_Kill_Points;
 				ScoreManager.Temp_Points = Zombie_Kill_Points;
-				GameObject Deathblood;
-				Deathblood = Instantiate (DeathBloodSplash, other.GetComponent<Collider> ().transform.position, other.GetComponent<Collider> ().transform.rotation);
+				GameObject Deathblood = Instantiate (DeathBloodSplash, other.GetComponent<Collider> ().transform.position, other.GetComponent<Collider> ().transform.rotation);
 				// The delay lets the falling animation play before the zombie is removed.
 				Destroy (gameObject, 1.5f);
 				Destroy (Deathblood, 0.5f);
@@ -162,8 +156,7 @@ public class ZombiePositionInfo : MonoBehaviour
 			}
 
 			// Blood is parented to the truck so it moves with it during its half-second life.
-			GameObject blood;
-			blood = Instantiate (BloodSplash, other.GetComponent<Collider> ().transform.position, other.GetComponent<Collider> ().transform.rotation);
+			GameObject blood = Instantiate (BloodSplash, other.GetComponent<Collider> ().transform.position, other.GetComponent<Collider> ().transform.rotation);
 			blood.transform.parent = ZombieTruck.transform;
 			Destroy (blood, 0.5f);
 		}
@@ -179,13 +172,10 @@ public class ZombiePositionInfo : MonoBehaviour
 			ScoreManager.temp_Kills++;
 			ScoreManager.ref_Points = ScoreManager.ref_Points + Zombie_Kill_Points;
 			ScoreManager.Temp_Points = Zombie_Kill_Points;
-			GameObject B_Blood;
 			// Blood and body parts appear 8 units ahead of the player in z.
-			B_Blood = Instantiate (Big_Blood_Splash, new Vector3 (other.GetComponent<Collider> ().transform.position.x, other.GetComponent<Collider> ().transform.position.y, other.GetComponent<Collider> ().transform.position.z + 8), other.GetComponent<Collider> ().transform.rotation);
-			GameObject Coin;
-			Coin = Instantiate (Coins, GetComponent<Collider> ().transform.position, GetComponent<Collider> ().transform.rotation);
-			GameObject Parts;
-			Parts = Instantiate (DeadZombieParts, new Vector3 (other.GetComponent<Collider> ().transform.position.x, other.GetComponent<Collider> ().transform.position.y, other.GetComponent<Collider> ().transform.position.z + 8), other.GetComponent<Collider> ().transform.rotation);
+			GameObject B_Blood = Instantiate (Big_Blood_Splash, new Vector3 (other.GetComponent<Collider> ().transform.position.x, other.GetComponent<Collider> ().transform.position.y, other.GetComponent<Collider> ().transform.position.z + 8), other.GetComponent<Collider> ().transform.rotation);
+			Instantiate (Coins, GetComponent<Collider> ().transform.position, GetComponent<Collider> ().transform.rotation);
+			Instantiate (DeadZombieParts, new Vector3 (other.GetComponent<Collider> ().transform.position.x, other.GetComponent<Collider> ().transform.position.y, other.GetComponent<Collider> ().transform.position.z + 8), other.GetComponent<Collider> ().transform.rotation);
 			Destroy (B_Blood, 0.8f);
 		}
 
@@ -194,8 +184,7 @@ public class ZombiePositionInfo : MonoBehaviour
 		// A missile touching any zombie destroys every enemy and frees all ten seats.
 		if (other.GetComponent<Collider> ().tag == "Missile") {
 
-			GameObject[] enemies;
-			enemies = GameObject.FindGameObjectsWithTag ("Enemy");
+			GameObject[] enemies = GameObject.FindGameObjectsWithTag ("Enemy");
 			foreach (GameObject enemy in enemies) {
 				Destroy (enemy);
 			}
@@ -211,12 +200,10 @@ public class ZombiePositionInfo : MonoBehaviour
 			ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition9Free = true;
 			ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition10Free = true;
 
-			GameObject Big_Blood;
-			Big_Blood = Instantiate (Big_Blood_Splash, other.GetComponent<Collider> ().transform.position, other.GetComponent<Collider> ().transform.rotation);
+			GameObject Big_Blood = Instantiate (Big_Blood_Splash, other.GetComponent<Collider> ().transform.position, other.GetComponent<Collider> ().transform.rotation);
 
 
-			GameObject Blast;
-			Blast = Instantiate (Blast_Effect, other.GetComponent<Collider> ().transform.position, other.GetComponent<Collider> ().transform.rotation);
+			GameObject Blast = Instantiate (Blast_Effect, other.GetComponent<Collider> ().transform.position, other.GetComponent<Collider> ().transform.rotation);
 			Sound_Handler.isMissile_Blasted = true;
 
 			Destroy (Big_Blood, 0.8f);
@@ -259,11 +246,9 @@ public class ZombiePositionInfo : MonoBehaviour
 
 	void BackToAttack()
 	{
-		int ranCallingno;
 		// Random.Range with ints leaves out the upper bound, so this yields 1 to 3 and case 4 is
 		// never reached.
-		ranCallingno = Random.Range (1, 4);
-		switch (ranCallingno) {
+		switch (Random.Range (1, 4)) {
 		case 1:
 			transform.GetComponent<Animation> ().Play ("Attack_3");
 			break;

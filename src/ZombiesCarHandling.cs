@@ -23,10 +23,9 @@ public class ZombiesCarHandling : MonoBehaviour
 		// Moves along the truck's own forward axis, using the speed set on the previous frame.
 		transform.Translate(0f, 0f, Carspeed * Time.deltaTime);
        
-		float dist = Vector3.Distance(transform.position, Playercar.transform.position);
-		playerdistance = dist;
+		playerdistance = Vector3.Distance(transform.position, Playercar.transform.position);
 		// Within 32 units the truck goes 80 units per second, otherwise 20.
-		if (dist < 32)
+		if (playerdistance < 32)
 		{
 			Carspeed = 80;
             
