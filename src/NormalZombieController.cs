@@ -60,7 +60,7 @@ public class NormalZombieController : MonoBehaviour
             PresentState = ZombieStates.dead;
             // The ragdoll spawns at the hitting trigger's pose, not the zombie's, and is removed
             // after 1.1 seconds.
-            GameObject DeadThis=Instantiate(DeadZombie, Hit.gameObject.transform.position, Hit.gameObject.transform.rotation);
+            GameObject DeadThis=Instantiate(DeadZombie, Hit.transform.position, Hit.transform.rotation);
             Destroy(DeadThis, 1.1f);
             // The zombie itself is removed on the same frame as the hit, so the dead state never
             // reaches Update.

@@ -77,9 +77,9 @@ public class Player_Health_Controller : MonoBehaviour {
 
 		Health_Damege_Value = 1 ;
 		
-		Player_Health_Bar.GetComponent<Image>().fillAmount = 1 ;
+		Player_Health_Bar.fillAmount = 1 ;
 
-		Petrol_Bar.GetComponent<Image>().fillAmount = 1;
+		Petrol_Bar.fillAmount = 1;
 
 		isgetFire = false ;
 
@@ -103,10 +103,10 @@ public class Player_Health_Controller : MonoBehaviour {
 		
 		
 
-		Player_Health_Bar.GetComponent<Image>().fillAmount = Health_Damege_Value ;
+		Player_Health_Bar.fillAmount = Health_Damege_Value ;
 
 		// Runs once, on the first frame a bar is empty; iseffectplay keeps the crash from restarting.
-		if (iseffectplay == false && (Player_Health_Bar.GetComponent<Image>().fillAmount <= 0 || Petrol_Bar.GetComponent<Image>().fillAmount <= 0  || Health_Damege_Value == 0 || currentAmount == 0))
+		if (iseffectplay == false && (Player_Health_Bar.fillAmount <= 0 || Petrol_Bar.fillAmount <= 0  || Health_Damege_Value == 0 || currentAmount == 0))
 		{
 			iseffectplay = true;
 			ismygameover = true;
@@ -146,7 +146,7 @@ public class Player_Health_Controller : MonoBehaviour {
 		{
 			currentAmount -= Detection_speed * Time.deltaTime ;
 			
-			Petrol_Bar.GetComponent<Image>().fillAmount = currentAmount ;
+			Petrol_Bar.fillAmount = currentAmount ;
 			
 		}
 		
@@ -162,13 +162,13 @@ public class Player_Health_Controller : MonoBehaviour {
 	}
 	void cameraShake ()
 	{
-		PlayerCamera.GetComponent<Camera> (). GetComponent<Animator> ().enabled = true; //Anim Comp Camera
+		PlayerCamera.GetComponent<Animator> ().enabled = true; //Anim Comp Camera
 		Invoke ("StopCameraShake", 1.5f);												//Stop camera shake after 1.5 sec
 
 	}
 	void StopCameraShake ()
 	{
-		PlayerCamera.GetComponent<Camera> (). GetComponent<Animator> ().enabled = false; //Stop Camera Shake On Disable Anim
+		PlayerCamera.GetComponent<Animator> ().enabled = false; //Stop Camera Shake On Disable Anim
 	}
 
 	void setCarKinematic()
@@ -183,12 +183,12 @@ public class Player_Health_Controller : MonoBehaviour {
 	void OnTriggerEnter(Collider other)														//Pick up medikit and petrol
 	{
 		// A medikit adds 0.2 and can push health past 1 when taken at 0.9.
-		if(other.gameObject.GetComponent<Collider>().tag == "Medikit" && Health_Damege_Value < 1)  
+		if(other.tag == "Medikit" && Health_Damege_Value < 1)  
 		{
 			Health_Damege_Value += 0.2f ;
 			isgetFire = false ;
 		}
-		if(other.gameObject.GetComponent<Collider>().tag == "Petrol" && currentAmount < 1)
+		if(other.tag == "Petrol" && currentAmount < 1)
 		{
 			currentAmount = 1 ;
 			isgetFire = false ;	

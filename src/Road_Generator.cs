@@ -18,7 +18,7 @@ public class Road_Generator : MonoBehaviour {
 	void OnTriggerEnter (Collider other)
 	{
 		// Each player pass shifts the road 1468 units ahead, which keeps it endless.
-		if (other.GetComponent<Collider> ().gameObject.tag == "Player") {
+		if (other.tag == "Player") {
 			
 			Road.transform.Translate(0f,0f,1468f);		
 		}

@@ -100,10 +100,10 @@ public class ZombiePositionInfo : MonoBehaviour
 			ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition9Free = true;
 			ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition10Free = true;
 
-			GameObject Big_Blood = Instantiate (Big_Blood_Splash, ZombieTruck.GetComponent<Collider> ().transform.position, ZombieTruck.GetComponent<Collider> ().transform.rotation);
+			GameObject Big_Blood = Instantiate (Big_Blood_Splash, ZombieTruck.transform.position, ZombieTruck.transform.rotation);
 
 
-			GameObject Blast = Instantiate (Blast_Effect, ZombieTruck.GetComponent<Collider> ().transform.position, ZombieTruck.GetComponent<Collider> ().transform.rotation);
+			GameObject Blast = Instantiate (Blast_Effect, ZombieTruck.transform.position, ZombieTruck.transform.rotation);
 			Sound_Handler.isMissile_Blasted = true;
 
 			Destroy (Big_Blood, 0.8f);
@@ -130,19 +130,19 @@ public class ZombiePositionInfo : MonoBehaviour
         
 		// Every bullet takes 10 health, so a zombie with 30 health dies on the third hit; a dying
 		// zombie takes no more hits.
-		if (other.GetComponent<Collider> ().tag == "Bullet" && Zombiehealth > 0) {
+		if (other.tag == "Bullet" && Zombiehealth > 0) {
 
 			Zombiehealth = Zombiehealth - 10;
 			if (Zombiehealth <= 0) {
 				CancelInvoke ("BackToAttack");
 				transform.GetComponent<Animation> ().CrossFade ("Dead_2_Falling_Back");
-				Instantiate (Coins, GetComponent<Collider> ().transform.position, GetComponent<Collider> ().transform.rotation);
+				Instantiate (Coins, transform.position, transform.rotation);
 				FreeSeat ();
 				ScoreManager.ref_Kills++;
 				ScoreManager.temp_Kills++;
 				ScoreManager.ref_Points = ScoreManager.ref_Points + Zombie_Kill_Points;
 				ScoreManager.Temp_Points = Zombie_Kill_Points;
-				GameObject Deathblood = Instantiate (DeathBloodSplash, other.GetComponent<Collider> ().transform.position, other.GetComponent<Collider> ().transform.rotation);
+				GameObject Deathblood = Instantiate (DeathBloodSplash, other.transform.position, other.transform.rotation);
 				// The delay lets the falling animation play before the zombie is removed.
 				Destroy (gameObject, 1.5f);
 				Destroy (Deathblood, 0.5f);
@@ -156,7 +156,7 @@ public class ZombiePositionInfo : MonoBehaviour
 			}
 
 			// Blood is parented to the truck so it moves with it during its half-second life.
-			GameObject blood = Instantiate (BloodSplash, other.GetComponent<Collider> ().transform.position, other.GetComponent<Collider> ().transform.rotation);
+			GameObject blood = Instantiate (BloodSplash, other.transform.position, other.transform.rotation);
 			blood.transform.parent = ZombieTruck.transform;
 			Destroy (blood, 0.5f);
 		}
@@ -164,7 +164,7 @@ public class ZombiePositionInfo : MonoBehaviour
 
 		// A ram by the player kills at once whatever the health, unless the zombie is already dying,
 		// and frees the seat named in ZombiePosition as a bullet kill does.
-		if (other.GetComponent<Collider> ().tag == "Player" && Zombiehealth > 0) {
+		if (other.tag == "Player" && Zombiehealth > 0) {
 
 			Destroy (gameObject);
 			FreeSeat ();
@@ -173,16 +173,16 @@ public class ZombiePositionInfo : MonoBehaviour
 			ScoreManager.ref_Points = ScoreManager.ref_Points + Zombie_Kill_Points;
 			ScoreManager.Temp_Points = Zombie_Kill_Points;
 			// Blood and body parts appear 8 units ahead of the player in z.
-			GameObject B_Blood = Instantiate (Big_Blood_Splash, new Vector3 (other.GetComponent<Collider> ().transform.position.x, other.GetComponent<Collider> ().transform.position.y, other.GetComponent<Collider> ().transform.position.z + 8), other.GetComponent<Collider> ().transform.rotation);
-			Instantiate (Coins, GetComponent<Collider> ().transform.position, GetComponent<Collider> ().transform.rotation);
-			Instantiate (DeadZombieParts, new Vector3 (other.GetComponent<Collider> ().transform.position.x, other.GetComponent<Collider> ().transform.position.y, other.GetComponent<Collider> ().transform.position.z + 8), other.GetComponent<Collider> ().transform.rotation);
+			GameObject B_Blood = Instantiate (Big_Blood_Splash, new Vector3 (other.transform.position.x, other.transform.position.y, other.transform.position.z + 8), other.transform.rotation);
+			Instantiate (Coins, transform.position, transform.rotation);
+			Instantiate (DeadZombieParts, new Vector3 (other.transform.position.x, other.transform.position.y, other.transform.position.z + 8), other.transform.rotation);
 			Destroy (B_Blood, 0.8f);
 		}
 
 
 
 		// A missile touching any zombie destroys every enemy and frees all ten seats.
-		if (other.GetComponent<Collider> ().tag == "Missile") {
+		if (other.tag == "Missile") {
 
 			GameObject[] enemies = GameObject.FindGameObjectsWithTag ("Enemy");
 			foreach (GameObject enemy in enemies) {
@@ -200,10 +200,10 @@ public class ZombiePositionInfo : MonoBehaviour
 			ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition9Free = true;
 			ZombieTruck.GetComponent<TruckPositionInfo> ().IsPosition10Free = true;
 
-			GameObject Big_Blood = Instantiate (Big_Blood_Splash, other.GetComponent<Collider> ().transform.position, other.GetComponent<Collider> ().transform.rotation);
+			GameObject Big_Blood = Instantiate (Big_Blood_Splash, other.transform.position, other.transform.rotation);
 
 
-			GameObject Blast = Instantiate (Blast_Effect, other.GetComponent<Collider> ().transform.position, other.GetComponent<Collider> ().transform.rotation);
+			GameObject Blast = Instantiate (Blast_Effect, other.transform.position, other.transform.rotation);
 			Sound_Handler.isMissile_Blasted = true;
 
 			Destroy (Big_Blood, 0.8f);

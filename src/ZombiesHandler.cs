@@ -101,7 +101,7 @@ public class ZombiesHandler : MonoBehaviour
                     // Seat flags count from 1, but the markers are children named "0" to "9" under
                     // "ZomibesPosition". These names must match the truck's hierarchy, or
                     // FindChild returns null and this line throws.
-                    transform.position = ZombieTruck.transform.FindChild("ZomibesPosition").gameObject.transform.FindChild("0").transform.position;
+                    transform.position = ZombieTruck.transform.FindChild("ZomibesPosition").FindChild("0").position;
                     // Marks the seat taken so no other zombie is placed on it.
                     ZombieTruck.GetComponent<TruckPositionInfo>().IsPosition1Free = false;
                     gameObject.GetComponent<ZombiePositionInfo>().ZombiePosition = "pos1";
@@ -118,7 +118,7 @@ public class ZombiesHandler : MonoBehaviour
                     transform.parent = ZombieTruck.transform;
                     // Same steps as seat 1. Each later branch uses a marker name one below its
                     // flag number.
-                    transform.position = ZombieTruck.transform.FindChild("ZomibesPosition").gameObject.transform.FindChild("1").transform.position;
+                    transform.position = ZombieTruck.transform.FindChild("ZomibesPosition").FindChild("1").position;
                     ZombieTruck.GetComponent<TruckPositionInfo>().IsPosition2Free = false;
                     gameObject.GetComponent<ZombiePositionInfo>().ZombiePosition = "pos2";
                     gameObject.GetComponent<Rigidbody>().freezeRotation = true;
@@ -128,7 +128,7 @@ public class ZombiesHandler : MonoBehaviour
                 else if (ZombieTruck.GetComponent<TruckPositionInfo>().IsPosition3Free && gameObject.GetComponent<ZombiePositionInfo>().ZombiePosition == string.Empty)
                 {
                     transform.parent = ZombieTruck.transform;
-                    transform.position = ZombieTruck.transform.FindChild("ZomibesPosition").gameObject.transform.FindChild("2").transform.position;
+                    transform.position = ZombieTruck.transform.FindChild("ZomibesPosition").FindChild("2").position;
                     ZombieTruck.GetComponent<TruckPositionInfo>().IsPosition3Free = false;
                     gameObject.GetComponent<ZombiePositionInfo>().ZombiePosition = "pos3";
                     gameObject.GetComponent<Rigidbody>().freezeRotation = true;
@@ -138,7 +138,7 @@ public class ZombiesHandler : MonoBehaviour
                 else if (ZombieTruck.GetComponent<TruckPositionInfo>().IsPosition4Free && gameObject.GetComponent<ZombiePositionInfo>().ZombiePosition == string.Empty)
                 {
                     transform.parent = ZombieTruck.transform;
-                    transform.position = ZombieTruck.transform.FindChild("ZomibesPosition").gameObject.transform.FindChild("3").transform.position;
+                    transform.position = ZombieTruck.transform.FindChild("ZomibesPosition").FindChild("3").position;
                     ZombieTruck.GetComponent<TruckPositionInfo>().IsPosition4Free = false;
                     gameObject.GetComponent<ZombiePositionInfo>().ZombiePosition = "pos4";
                     gameObject.GetComponent<Rigidbody>().freezeRotation = true;
@@ -148,7 +148,7 @@ public class ZombiesHandler : MonoBehaviour
                 else if (ZombieTruck.GetComponent<TruckPositionInfo>().IsPosition5Free && gameObject.GetComponent<ZombiePositionInfo>().ZombiePosition == string.Empty)
                 {
                     transform.parent = ZombieTruck.transform;
-                    transform.position = ZombieTruck.transform.FindChild("ZomibesPosition").gameObject.transform.FindChild("4").transform.position;
+                    transform.position = ZombieTruck.transform.FindChild("ZomibesPosition").FindChild("4").position;
                     ZombieTruck.GetComponent<TruckPositionInfo>().IsPosition5Free = false;
                     gameObject.GetComponent<ZombiePositionInfo>().ZombiePosition = "pos5";
                     gameObject.GetComponent<Rigidbody>().freezeRotation = true;
@@ -158,7 +158,7 @@ public class ZombiesHandler : MonoBehaviour
                 else if (ZombieTruck.GetComponent<TruckPositionInfo>().IsPosition6Free && gameObject.GetComponent<ZombiePositionInfo>().ZombiePosition == string.Empty)
                 {
                     transform.parent = ZombieTruck.transform;
-                    transform.position = ZombieTruck.transform.FindChild("ZomibesPosition").gameObject.transform.FindChild("5").transform.position;
+                    transform.position = ZombieTruck.transform.FindChild("ZomibesPosition").FindChild("5").position;
                     ZombieTruck.GetComponent<TruckPositionInfo>().IsPosition6Free = false;
                     gameObject.GetComponent<ZombiePositionInfo>().ZombiePosition = "pos6";
                     gameObject.GetComponent<Rigidbody>().freezeRotation = true;
@@ -168,7 +168,7 @@ public class ZombiesHandler : MonoBehaviour
                 else if (ZombieTruck.GetComponent<TruckPositionInfo>().IsPosition7Free && gameObject.GetComponent<ZombiePositionInfo>().ZombiePosition == string.Empty)
                 {
                     transform.parent = ZombieTruck.transform;
-                    transform.position = ZombieTruck.transform.FindChild("ZomibesPosition").gameObject.transform.FindChild("6").transform.position;
+                    transform.position = ZombieTruck.transform.FindChild("ZomibesPosition").FindChild("6").position;
                     ZombieTruck.GetComponent<TruckPositionInfo>().IsPosition7Free = false;
                     gameObject.GetComponent<ZombiePositionInfo>().ZombiePosition = "pos7";
                     gameObject.GetComponent<Rigidbody>().freezeRotation = true;
@@ -178,7 +178,7 @@ public class ZombiesHandler : MonoBehaviour
                 else if (ZombieTruck.GetComponent<TruckPositionInfo>().IsPosition8Free && gameObject.GetComponent<ZombiePositionInfo>().ZombiePosition == string.Empty)
                 {
                     transform.parent = ZombieTruck.transform;
-                    transform.position = ZombieTruck.transform.FindChild("ZomibesPosition").gameObject.transform.FindChild("7").transform.position;
+                    transform.position = ZombieTruck.transform.FindChild("ZomibesPosition").FindChild("7").position;
                     ZombieTruck.GetComponent<TruckPositionInfo>().IsPosition8Free = false;
                     gameObject.GetComponent<ZombiePositionInfo>().ZombiePosition = "pos8";
                     gameObject.GetComponent<Rigidbody>().freezeRotation = true;
@@ -188,7 +188,7 @@ public class ZombiesHandler : MonoBehaviour
                 else if (ZombieTruck.GetComponent<TruckPositionInfo>().IsPosition9Free && gameObject.GetComponent<ZombiePositionInfo>().ZombiePosition == string.Empty)
                 {
                     transform.parent = ZombieTruck.transform;
-                    transform.position = ZombieTruck.transform.FindChild("ZomibesPosition").gameObject.transform.FindChild("8").transform.position;
+                    transform.position = ZombieTruck.transform.FindChild("ZomibesPosition").FindChild("8").position;
                     ZombieTruck.GetComponent<TruckPositionInfo>().IsPosition9Free = false;
                     gameObject.GetComponent<ZombiePositionInfo>().ZombiePosition = "pos9";
                     gameObject.GetComponent<Rigidbody>().freezeRotation = true;
@@ -198,7 +198,7 @@ public class ZombiesHandler : MonoBehaviour
                 else if (ZombieTruck.GetComponent<TruckPositionInfo>().IsPosition10Free && gameObject.GetComponent<ZombiePositionInfo>().ZombiePosition == string.Empty)
                 {
                     transform.parent = ZombieTruck.transform;
-                    transform.position = ZombieTruck.transform.FindChild("ZomibesPosition").gameObject.transform.FindChild("9").transform.position;
+                    transform.position = ZombieTruck.transform.FindChild("ZomibesPosition").FindChild("9").position;
                     ZombieTruck.GetComponent<TruckPositionInfo>().IsPosition10Free = false;
                     gameObject.GetComponent<ZombiePositionInfo>().ZombiePosition = "pos10";
                     gameObject.GetComponent<Rigidbody>().freezeRotation = true;
