@@ -19,12 +19,12 @@ public class HeavyHurdlesInstantiation : MonoBehaviour
         {
             // Spawns one hurdle per side at fixed x lanes -15 and -32, at 250 and 260 units ahead
             // of the car.
-            GameObject Height = Instantiate(right_Hurdles[Random.Range(0, right_Hurdles.Length)], new Vector3(-15, 3, PlayerCar.transform.position.z + 250), Quaternion.identity);
-            GameObject Height2 = Instantiate(left_Hurdles[Random.Range(0, left_Hurdles.Length)], new Vector3(-32, 3, PlayerCar.transform.position.z + 260), Quaternion.identity);
+            GameObject rightHurdle = Instantiate(right_Hurdles[Random.Range(0, right_Hurdles.Length)], new Vector3(-15, 3, PlayerCar.transform.position.z + 250), Quaternion.identity);
+            GameObject leftHurdle = Instantiate(left_Hurdles[Random.Range(0, left_Hurdles.Length)], new Vector3(-32, 3, PlayerCar.transform.position.z + 260), Quaternion.identity);
             
             // Each hurdle is removed 15 seconds after it spawns.
-            Destroy(Height, 15f);
-            Destroy(Height2, 15f);
+            Destroy(rightHurdle, 15f);
+            Destroy(leftHurdle, 15f);
         }
     }
 	

@@ -5,8 +5,8 @@ using UnityEngine.UI;
 
 
 /// <summary>
-/// Main menu controller that steps through WindowLength by index; next is the visible window and
-/// the Back button shows only when next is above zero.
+/// Main menu controller that steps through WindowLength by index; currentWindow is the visible window and
+/// the Back button shows only when currentWindow is above zero.
 /// </summary>
 public class MM_Handler : MonoBehaviour {
 
@@ -16,7 +16,7 @@ public class MM_Handler : MonoBehaviour {
 	public static int perkNo ;
 	public static int missionNo;
 
-	private int next;
+	private int currentWindow;
   
 	public GameObject[] WindowLength;						//Array containing All Windows linked from Main Menu To Play Game And All
 
@@ -40,7 +40,7 @@ public class MM_Handler : MonoBehaviour {
 	void Start () {
 		DorbeVan.ShowAddBanner (DorbeVan.TeldetixAdPostion.BannerTop);
 		playbuttonsound = false;
-		next = 0;
+		currentWindow = 0;
 		missionNo = 0;
 		BackButton.SetActive (false);
 		checkWindow();
@@ -48,32 +48,32 @@ public class MM_Handler : MonoBehaviour {
 	
 
 	/// <summary>
-	/// At next 0 the first window shows and the second hides; otherwise the current window shows
+	/// At currentWindow 0 the first window shows and the second hides; otherwise the current window shows
 	/// and both neighbours hide, so only one window along the chain is active.
 	/// </summary>
 	void checkWindow()				//Function to Set current Window of Main Menu and Disable other on and off
 	{
-		if(next <= 0)
+		if(currentWindow <= 0)
 		{
-			next = 0;
+			currentWindow = 0;
 
-			WindowLength[next].SetActive(true);
+			WindowLength[currentWindow].SetActive(true);
 			
 			// Needs at least two windows, or index 1 is out of range.
-			WindowLength[next+1].SetActive(false);
+			WindowLength[currentWindow+1].SetActive(false);
 
 			BackButton.SetActive(false);
 		}
 		else
 		{
 
-			WindowLength[next].SetActive(true);
+			WindowLength[currentWindow].SetActive(true);
 
-			WindowLength[next-1].SetActive(false);
+			WindowLength[currentWindow-1].SetActive(false);
 
 			// Guards the last window, which has no following entry to hide.
-			if(next+1 <= WindowLength.Length-1)
-			WindowLength[next+1].SetActive(false);
+			if(currentWindow+1 <= WindowLength.Length-1)
+			WindowLength[currentWindow+1].SetActive(false);
 
 			BackButton.SetActive(true);
 		}
@@ -118,7 +118,7 @@ public class MM_Handler : MonoBehaviour {
 				PlayerPrefs.SetInt ("ADDS_NUM", 0);
 				DorbeVan.ShowUnityAd ();
 			}
-			next ++;
+			currentWindow ++;
 			checkWindow ();
 			break;
 
@@ -154,32 +154,32 @@ public class MM_Handler : MonoBehaviour {
 			
 			//case if player want to start his game
 		case "VehicleSelected":
-			next ++;
+			currentWindow ++;
 			checkWindow();
 			break;
 			
 			//case if player want to start his game
 		case "WeaponSelected":
-			next ++;
+			currentWindow ++;
 			checkWindow();
 			break;
 
 		case "Boost":
 			
-			next ++;
+			currentWindow ++;
 			perkNo = 0;
-			checPerkkLock();
+			checkPerkLock();
 			checkWindow();
 			break;
 			
 		case "EMP":	
 			// The weapon pref is the highest unlocked index; this perk needs at least 1, and when
-			// locked next does not move.
+			// locked the menu stays on this window.
 			if(PlayerPrefs.GetInt("weapon",0) >= 1)				//Check If EMP unlocked or not
 			{
-			next ++;
+			currentWindow ++;
 			perkNo = 1;
-			checPerkkLock();
+			checkPerkLock();
 			checkWindow();
 			}
 			Debug.Log("dss " +  PlayerPrefs.GetInt("weapon",0));
@@ -190,9 +190,9 @@ public class MM_Handler : MonoBehaviour {
 			
 			if(PlayerPrefs.GetInt("weapon",0) >= 2)				//Check If Destruction unlocked or not
 			{
-			next ++;
+			currentWindow ++;
 			perkNo = 2;
-			checPerkkLock();
+			checkPerkLock();
 			checkWindow();
 			}
 			break;
@@ -201,18 +201,18 @@ public class MM_Handler : MonoBehaviour {
 			
 			if(PlayerPrefs.GetInt("weapon",0) >= 3)				//Check If GodMode unlocked or not
 			{
-			next ++;
+			currentWindow ++;
 			perkNo = 3;
-			checPerkkLock();
+			checkPerkLock();
 			checkWindow();
 			}
 			break;
 
 			
 		case "Back":
-			if(next != 0)
+			if(currentWindow != 0)
 			{
-				next --;
+				currentWindow --;
 				checkWindow();
 			}
 		
@@ -224,14 +224,14 @@ public class MM_Handler : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Shows the window at next only when the chosen perk index is within the unlocked weapon
+	/// Shows the window at currentWindow only when the chosen perk index is within the unlocked weapon
 	/// count.
 	/// </summary>
-	void checPerkkLock()
+	void checkPerkLock()
 	{
 		if(PlayerPrefs.GetInt("weapon",0) >= perkNo)
 		{
-			WindowLength[next].SetActive(true);
+			WindowLength[currentWindow].SetActive(true);
 		}
 	}
 
@@ -243,7 +243,7 @@ public class MM_Handler : MonoBehaviour {
 		switch(missionNo)
 		{
 		case 0:
-			next ++;
+			currentWindow ++;
 			checkWindow();
 			break;
 
@@ -253,7 +253,7 @@ public class MM_Handler : MonoBehaviour {
 			// Update, then subtracts the price from the stored total; with too few coins nothing changes.
 			if(PlayerPrefs.GetInt("mission") >= 1)
 			{
-				next++;
+				currentWindow++;
 				checkWindow();
 			}
 			else if(tempcoins >= Mission1Value)									//Check if player has enough value to unlock mission 1
@@ -262,7 +262,7 @@ public class MM_Handler : MonoBehaviour {
 				PlayerPrefs.SetInt("totalcoins", PlayerPrefs.GetInt("totalcoins") - Mission1Value);
 				// Stores the unlocked mission number; reached only while it is below 1.
 				PlayerPrefs.SetInt("mission", 1);							//Unlocked Bool 
-				next++;
+				currentWindow++;
 
 				Debug.Log("Nothing");
 				checkWindow();
@@ -275,7 +275,7 @@ public class MM_Handler : MonoBehaviour {
 			
 			if(PlayerPrefs.GetInt("mission") >= 2)
 			{
-				next++;
+				currentWindow++;
 				checkWindow();
 			}
 			else if(tempcoins >= Mission2Value)									//Check if player has enough value to unlock mission 2
@@ -283,7 +283,7 @@ public class MM_Handler : MonoBehaviour {
 			{
 				PlayerPrefs.SetInt("totalcoins", PlayerPrefs.GetInt("totalcoins") - Mission2Value);
 				PlayerPrefs.SetInt("mission", 2);							//Unlocked Bool
-				next++;
+				currentWindow++;
 				Debug.Log("Nothing");
 				checkWindow();
 			}

@@ -107,10 +107,10 @@ public class SmartZombieController : MonoBehaviour
                 {
                     RaycastHit hit;
 
-                    Vector3 forwardRight = transform.TransformDirection(Vector3.forward);
-                    if (Physics.Raycast(transform.position, forwardRight, out hit, 100))
+                    Vector3 forward = transform.TransformDirection(Vector3.forward);
+                    if (Physics.Raycast(transform.position, forward, out hit, 100))
                     {
-                        Debug.DrawRay(transform.position, forwardRight);
+                        Debug.DrawRay(transform.position, forward);
                         if (hit.collider.tag.Contains("Player"))
                         {
                             if(isLeft)

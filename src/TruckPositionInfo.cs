@@ -36,7 +36,7 @@ public class TruckPositionInfo : MonoBehaviour
 	/// Acts as a cooldown latch: while true no hurdle is spawned. It starts true so nothing drops
 	/// before the 4 second grace period ends.
 	/// </summary>
-	bool DealWithZombies = true;
+	bool waitingForNextHurdle = true;
            
 
 
@@ -54,13 +54,13 @@ public class TruckPositionInfo : MonoBehaviour
 		IsPosition2Free = true;
 		IsPosition1Free = true;
 		// Releases the latch after 4 seconds so the first hurdle can fall.
-		Invoke ("zombieisontruck", 4f);
+		Invoke ("allowFirstHurdle", 4f);
      
 	}
 
-	void zombieisontruck()
+	void allowFirstHurdle()
 	{
-		DealWithZombies = false;
+		waitingForNextHurdle = false;
 	}
 
 
@@ -88,8 +88,8 @@ public class TruckPositionInfo : MonoBehaviour
 
 				break;
 			case 1:
-				if (!DealWithZombies) {
-					DealWithZombies = true;
+				if (!waitingForNextHurdle) {
+					waitingForNextHurdle = true;
 					// Position and rotation come from one randomly picked spawn point. Both arrays
 					// must be non-empty or indexing throws.
 					Transform Spawn = TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform;
@@ -102,8 +102,8 @@ public class TruckPositionInfo : MonoBehaviour
 				break;
 
 			case 2:
-				if (!DealWithZombies) {
-					DealWithZombies = true;
+				if (!waitingForNextHurdle) {
+					waitingForNextHurdle = true;
 					Transform Spawn = TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform;
 					Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], Spawn.position, Spawn.rotation);
 					StartCoroutine (WaitforNextHurdle (11f));
@@ -111,8 +111,8 @@ public class TruckPositionInfo : MonoBehaviour
 				break;
 
 			case 3:
-				if (!DealWithZombies) {
-					DealWithZombies = true;
+				if (!waitingForNextHurdle) {
+					waitingForNextHurdle = true;
 					Transform Spawn = TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform;
 					Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], Spawn.position, Spawn.rotation);
 					StartCoroutine (WaitforNextHurdle (10f));
@@ -120,56 +120,56 @@ public class TruckPositionInfo : MonoBehaviour
 				break;
 
 			case 4:
-				if (!DealWithZombies) {
-					DealWithZombies = true;
+				if (!waitingForNextHurdle) {
+					waitingForNextHurdle = true;
 					Transform Spawn = TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform;
 					Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], Spawn.position, Spawn.rotation);
 					StartCoroutine (WaitforNextHurdle (9f));
 				}
 				break;
 			case 5:
-				if (!DealWithZombies) {
-					DealWithZombies = true;
+				if (!waitingForNextHurdle) {
+					waitingForNextHurdle = true;
 					Transform Spawn = TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform;
 					Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], Spawn.position, Spawn.rotation);
 					StartCoroutine (WaitforNextHurdle (8f));
 				}
 				break;
 			case 6:
-				if (!DealWithZombies) {
-					DealWithZombies = true;
+				if (!waitingForNextHurdle) {
+					waitingForNextHurdle = true;
 					Transform Spawn = TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform;
 					Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], Spawn.position, Spawn.rotation);
 					StartCoroutine (WaitforNextHurdle (7f));
 				}
 				break;
 			case 7:
-				if (!DealWithZombies) {
-					DealWithZombies = true;
+				if (!waitingForNextHurdle) {
+					waitingForNextHurdle = true;
 					Transform Spawn = TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform;
 					Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], Spawn.position, Spawn.rotation);
 					StartCoroutine (WaitforNextHurdle (6f));
 				}
 				break;
 			case 8:
-				if (!DealWithZombies) {
-					DealWithZombies = true;
+				if (!waitingForNextHurdle) {
+					waitingForNextHurdle = true;
 					Transform Spawn = TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform;
 					Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], Spawn.position, Spawn.rotation);
 					StartCoroutine (WaitforNextHurdle (5f));
 				}
 				break;
 			case 9:
-				if (!DealWithZombies) {
-					DealWithZombies = true;
+				if (!waitingForNextHurdle) {
+					waitingForNextHurdle = true;
 					Transform Spawn = TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform;
 					Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], Spawn.position, Spawn.rotation);
 					StartCoroutine (WaitforNextHurdle (4f));
 				}
 				break;
 			case 10:
-				if (!DealWithZombies) {
-					DealWithZombies = true;
+				if (!waitingForNextHurdle) {
+					waitingForNextHurdle = true;
 					Transform Spawn = TruckHurdlesPositions [Random.Range (0, TruckHurdlesPositions.Length)].transform;
 					Instantiate (TruckHurdles [Random.Range (0, TruckHurdles.Length)], Spawn.position, Spawn.rotation);
 					StartCoroutine (WaitforNextHurdle (3f));
@@ -193,12 +193,12 @@ public class TruckPositionInfo : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Clears the latch after ti seconds so Update may spawn the next hurdle.
+	/// Clears the latch after the given seconds so Update may spawn the next hurdle.
 	/// </summary>
-	IEnumerator WaitforNextHurdle (float ti)
+	IEnumerator WaitforNextHurdle (float seconds)
 	{
-		yield return new WaitForSeconds (ti);
-		DealWithZombies = false;
+		yield return new WaitForSeconds (seconds);
+		waitingForNextHurdle = false;
 	}
 
 

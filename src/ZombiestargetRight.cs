@@ -10,15 +10,15 @@ public class ZombiestargetRight : MonoBehaviour
 
         // A fresh list is made on each enable, dropping any slots held before.
         Avalabletargets = new List<GameObject>();
-        AddAllEnemies();
+        AddAllTargets();
 
     }
 
-    public void AddAllEnemies()
+    public void AddAllTargets()
     {
         // Every object tagged ZombiePositionRight starts out free.
-        GameObject[] go = GameObject.FindGameObjectsWithTag("ZombiePositionRight");
-        foreach (GameObject enemy in go)
-            Avalabletargets.Add(enemy);
+        GameObject[] targets = GameObject.FindGameObjectsWithTag("ZombiePositionRight");
+        foreach (GameObject target in targets)
+            Avalabletargets.Add(target);
     }
 }

@@ -5,7 +5,7 @@ public class playerCarControl : MonoBehaviour
 {
     public float turnSpeed;
     public float carSpeed;
-    public static float isDoubleSpeed = 1;
+    public static float speedMultiplier = 1;
     private float topSpeedToReach;
     public float tilt;
     public float[] limits;
@@ -28,7 +28,7 @@ public class playerCarControl : MonoBehaviour
     {
         rigidbody = GetComponent<Rigidbody>();
         thisTrans = transform;
-        isDoubleSpeed = 1;
+        speedMultiplier = 1;
         // Set to a quarter above carSpeed; with carSpeed 8 this is 10.
         topSpeedToReach = carSpeed + carSpeed / 4;
             
@@ -37,7 +37,7 @@ public class playerCarControl : MonoBehaviour
     {
         thisPosition = thisTrans.position;
         // Sideways input is scaled by steerAngle; forward speed gets the shared speed multiplier.
-        Vector3 movement = new Vector3(moveHorizontal * steerAngle, 0.0f, carSpeed * isDoubleSpeed);
+        Vector3 movement = new Vector3(moveHorizontal * steerAngle, 0.0f, carSpeed * speedMultiplier);
         rigidbody.velocity = movement * turnSpeed;
         // Height is pinned to -0.443 and x kept within limits[0]..limits[1]; limits needs at least
         // two values.

@@ -7,6 +7,6 @@ public class wheel : MonoBehaviour
 	{
 		fireTrailL.SetActive (true);
 		fireTrailR.SetActive (true);
-		playerCarControl.isDoubleSpeed = 2;
+		playerCarControl.speedMultiplier = 2;
 	}
 }

@@ -18,7 +18,7 @@ public class SceneBehaviourTests : SceneTest
 		Assert.InRange (car.position.x, -15f, -14.7f);
 		Assert.Equal (-0.443f, car.position.y, 3);
 		Assert.Equal (30f, car.rotation.eulerAngles.y, 2);
-		playerCarControl.isDoubleSpeed = 2;
+		playerCarControl.speedMultiplier = 2;
 		Host.Frame (Frame);
 		Assert.Equal (48f, car.velocity.z, 3);
 	}
@@ -54,11 +54,11 @@ public class SceneBehaviourTests : SceneTest
 		bumper.transform.position = Vector3.zero;
 		Host.Frame (Frame);
 		Assert.False (trails [0].activeSelf || trails [1].activeSelf);
-		Assert.Equal (1f, playerCarControl.isDoubleSpeed);
+		Assert.Equal (1f, playerCarControl.speedMultiplier);
 		wheelCollider.transform.position = Vector3.zero;
 		Host.Frame (Frame);
 		Assert.True (trails [0].activeSelf && trails [1].activeSelf);
-		Assert.Equal (2f, playerCarControl.isDoubleSpeed);
+		Assert.Equal (2f, playerCarControl.speedMultiplier);
 		Host.Frame (Frame);
 		Host.Run (1f);
 		Assert.Equal (1.02f, particles [0].time, 3);

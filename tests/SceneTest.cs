@@ -28,7 +28,7 @@ public abstract class SceneTest : IDisposable
 		ZombiesHandler.ZombiesOnTruck = 0;
 		GamePlay_UI.isgamePause = false;
 		GamePlay_UI.ismirrorbreak = false;
-		playerCarControl.isDoubleSpeed = 1;
+		playerCarControl.speedMultiplier = 1;
 		Player_Health_Controller.isGameOver = false;
 		Player_Health_Controller.ismygameover = false;
 	}
