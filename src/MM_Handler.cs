@@ -29,7 +29,6 @@ public class MM_Handler : MonoBehaviour {
 	public  int Mission1Value;								//Unlocking Mission values 1 and 2
 	public  int Mission2Value;
 	public  static bool playbuttonsound;
-	static Dictionary<string,int> ah;
 	
 
 

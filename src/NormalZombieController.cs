@@ -4,7 +4,6 @@ public class NormalZombieController : MonoBehaviour
 {
     public float moveSpeed;
     Transform thistrans;
-    int zombiehealth = 3;
 
     Rigidbody rigidbody;
     public Animator ZombieAnim;

@@ -49,7 +49,6 @@ public class Player_Health_Controller : MonoBehaviour {
 
 	public static bool ismygameover ;
 
-	bool isscoresave;
 
 
 	void Awake()

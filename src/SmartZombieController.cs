@@ -37,7 +37,6 @@ public class SmartZombieController : MonoBehaviour
     public GameObject DeadZombie;
 
     float distance;
-    int danagecarhit = 2;
     // Use this for initialization
     void Start ()
     {
@@ -75,7 +74,6 @@ public class SmartZombieController : MonoBehaviour
         }
 
     }
-    bool isOnce;
     // Update is called once per frame
     void Update()
     {
